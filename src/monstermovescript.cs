@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class monstermovescript : MonoBehaviour {
+
+	void Start ()
+	{
+	}
+	
+	void Update()
+	{
+
+	}
+	void OnGUI()
+	{
+	}
+}
