@@ -57,6 +57,7 @@ public class Marker : MonoBehaviour
     public void OnFind()
     {
         markerState = EMarkerState.FIND;
+        CloudUI.picname = imageFilePath;
         if (model)
         {
             model.SetActive(true);
