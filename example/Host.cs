@@ -13,6 +13,8 @@ using UnityEngine.UI;
 public class Host
 {
     public const float frameTime = 1f / 30;
+    /// <summary>The frames that pass with each command but wait and show: a tenth of a second, as a tap takes.</summary>
+    const int framesPerCommand = 3;
 
     int loads;
 
@@ -44,7 +46,7 @@ public class Host
         {
             List<GameObject> after = Engine.objects.Where(o => o.activeInHierarchy).ToList();
             foreach (GameObject o in after.Except(before)) Console.WriteLine("active: " + o.name);
-            foreach (GameObject o in before.Except(after).Where(o => o)) Console.WriteLine("inactive: " + o.name);
+            foreach (GameObject o in before.Except(after)) Console.WriteLine((o ? "inactive: " : "destroyed: ") + o.name);
         }
     }
 
@@ -65,7 +67,7 @@ public class Host
             case "show": Show(words[1]); return;
             default: throw new ArgumentException("unknown command: " + words[0]);
         }
-        Engine.Frame(frameTime);
+        for (int i = 0; i < framesPerCommand; i++) Engine.Frame(frameTime);
     }
 
     static GameObject Find(string name)
@@ -86,11 +88,11 @@ public class Host
     {
         GameObject o = Engine.objects.FirstOrDefault(x => x.name == name) ?? throw new ArgumentException("no object " + name);
         Transform t = o.transform;
-        Console.WriteLine(string.Format("{0}: {1}, position {2}, rotation {3}, scale {4}", name,
-            o.activeInHierarchy ? "active" : "inactive", t.position, t.rotation, t.localScale));
+        Console.WriteLine(string.Format("{0}: {1}, position {2}, rotation {3}, scale {4}, children [{5}]", name,
+            o.activeInHierarchy ? "active" : "inactive", t.position, t.rotation, t.localScale, string.Join(", ", t.children.Select(c => c.gameObject.name))));
         foreach (Component c in o.components.Where(c => !(c is Transform)))
         {
-            IEnumerable<MemberInfo> members = c.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance)
+            IEnumerable<MemberInfo> members = c.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
                 .Where(m => (m is FieldInfo || m is PropertyInfo) && !m.DeclaringType.IsAssignableFrom(typeof(Behaviour)) || m.Name == "enabled");
             Console.WriteLine("  " + c.GetType().Name + ": " + string.Join(", ", members.Select(m => m.Name + " = " + Value(m, c))));
         }

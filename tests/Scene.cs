@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -8,8 +10,19 @@ using Xunit;
 /// <summary>A scene loaded by the example's host, driven by its commands; Log holds what it printed.</summary>
 public class Scene
 {
+    /// <summary>Where the app's server stand-in listens when a test starts it; WWW reaches it as its proxy.</summary>
+    public static readonly int serverPort;
     readonly Host host = new Host();
     readonly StringWriter log = new StringWriter();
+
+    static Scene()
+    {
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        serverPort = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        Environment.SetEnvironmentVariable("WWW_PROXY", "http://127.0.0.1:" + serverPort);
+    }
 
     public Scene(string name)
     {
@@ -29,6 +42,8 @@ public class Scene
     }
 
     public static GameObject Find(string name) { return Engine.objects.Find(o => o.name == name); }
+
+    public static bool Active(string name) { return Find(name).activeInHierarchy; }
 
     public static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
 }

@@ -187,6 +187,7 @@ public class Component : Object
     public GameObject gameObject { get; internal set; }
     public Transform transform { get { return gameObject.transform; } }
     public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+    public override string ToString() { return gameObject.name + " (" + GetType().Name + ")"; }
     internal Component Copy()
     {
         Component c = (Component)MemberwiseClone();

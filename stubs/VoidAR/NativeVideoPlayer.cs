@@ -55,9 +55,19 @@ public class NativeVideoPlayer
     public int getVideoWidth() { return width; }
     public int getVideoHeight() { return height; }
 
-    public void play() { if (state != NOT_READY && state != ERROR) state = PLAYING; }
+    public void play()
+    {
+        if (state == NOT_READY || state == ERROR) return;
+        state = PLAYING;
+        Debug.Log("NativeVideoPlayer: playing from " + position + " s");
+    }
 
-    public void pause() { if (state == PLAYING) state = PAUSED; }
+    public void pause()
+    {
+        if (state != PLAYING) return;
+        state = PAUSED;
+        Debug.Log("NativeVideoPlayer: paused at " + position + " s");
+    }
 
     /// <summary>In milliseconds, as Android's players take it.</summary>
     public void seekTo(float milliseconds) { position = milliseconds / 1000; }
