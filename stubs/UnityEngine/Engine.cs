@@ -21,7 +21,7 @@ public static class Engine
     static int frameCount;
 
     /// <summary>Calls a message by name on a component, private methods too; false where it has none.</summary>
-    public static bool Call(Component c, string method, params object[] args)
+    internal static bool Call(Component c, string method, params object[] args)
     {
         MethodInfo m = null;
         for (Type t = c.GetType(); m == null && t != null; t = t.BaseType)
@@ -60,7 +60,7 @@ public static class Engine
             }
         foreach (string message in new[] { "Update", "OnGUI", "OnRenderObject" })
         {
-            foreach (MonoBehaviour mb in Live().ToList()) if (IsLive(mb)) Call(mb, message);
+            foreach (MonoBehaviour mb in Live().ToList()) if (IsLive(mb) && mb.started) Call(mb, message);
             if (message == "Update") RunScheduled();
         }
         Input.touches = new Touch[0];
@@ -99,14 +99,14 @@ public static class Engine
         return new Coroutine();
     }
 
-    /// <summary>Runs to the next yield and waits on what it yields: a frame, engine time or a WWW.</summary>
+    /// <summary>Runs to the next yield and waits on what it yields: a frame, or engine time (a WWW is done when made).</summary>
     static void Step(MonoBehaviour owner, IEnumerator routine)
     {
         if (!owner || !routine.MoveNext()) return;
         object yielded = routine.Current;
         float until = yielded is WaitForSeconds wait ? Time.time + wait.seconds : 0;
         int frame = frameCount;
-        Func<bool> ready = () => frameCount > frame && Time.time >= until && (!(yielded is WWW www) || www.isDone);
+        Func<bool> ready = () => frameCount > frame && Time.time >= until;
         coroutines.Add((owner, routine, ready));
     }
 

@@ -90,7 +90,7 @@ public class GameObject : Object
         if (inScene) Engine.objects.Add(this);
     }
 
-    public static GameObject CreateAsset(string name) { return new GameObject(name, false); }
+    internal static GameObject CreateAsset(string name) { return new GameObject(name, false); }
 
     public bool activeInHierarchy
     {
