@@ -13,7 +13,7 @@ using UnityEngine.UI;
 public class Host
 {
     public const float frameTime = 1f / 30;
-    /// <summary>The frames that pass with each command but wait and show: a tenth of a second, as a tap takes.</summary>
+    /// <summary>The frames that follow each command but wait and show: a tenth of a second, as a tap takes.</summary>
     const int framesPerCommand = 3;
 
     int loads;
