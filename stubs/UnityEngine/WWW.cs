@@ -12,10 +12,11 @@ namespace UnityEngine;
 
 public class WWW
 {
+    static readonly string proxy = Environment.GetEnvironmentVariable("WWW_PROXY");
     static readonly HttpClient client = new HttpClient(new HttpClientHandler
     {
-        UseProxy = Environment.GetEnvironmentVariable("WWW_PROXY") != null,
-        Proxy = Environment.GetEnvironmentVariable("WWW_PROXY") is string proxy ? new WebProxy(proxy) : null,
+        UseProxy = proxy != null,
+        Proxy = proxy != null ? new WebProxy(proxy) : null,
     }) { Timeout = TimeSpan.FromSeconds(10) };
 
     readonly string url;
