@@ -20,6 +20,7 @@ public class DynamicLoadUI : MonoBehaviour {
     /// always acts on entry 0, so the list must not be empty.
     /// </summary>
     List<JPGUrl2ImageTargetUrl> jpgUrl2targetUrl = new List<JPGUrl2ImageTargetUrl>();
+    bool isLoading;
 
     // Use this for initialization
     void initConfig()
@@ -110,9 +111,11 @@ public class DynamicLoadUI : MonoBehaviour {
     /// <summary>
     /// Loads each marker not yet registered, one download at a time, and hands them all to VoidAR
     /// in a single addTargets call after the loop. Entries whose image or bundle fails are logged
-    /// and skipped; the call still runs if the list is empty.
+    /// and skipped; the call still runs if the list is empty. A press while a load runs is ignored.
     /// </summary>
     IEnumerator LoadGameObjects() {
+        if (isLoading) yield break;
+        isLoading = true;
         List<VoidAR.Image2ImageTarget> image2ImageTargetes = new List<VoidAR.Image2ImageTarget>();
         foreach (JPGUrl2ImageTargetUrl item in jpgUrl2targetUrl)
         {
@@ -150,5 +153,6 @@ public class DynamicLoadUI : MonoBehaviour {
             }
         }
         VoidAR.GetInstance().addTargets(image2ImageTargetes);
+        isLoading = false;
     }
 }

@@ -278,6 +278,8 @@ public class VideoBehaviour : MonoBehaviour, FinderInterface
         if (javaVideoPlayer != null)
         {
             javaVideoPlayer.Call("onExit");
+            javaVideoPlayer.Dispose();
+            Destroy(mVideoTexture);
         }
     }
 

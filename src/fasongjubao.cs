@@ -51,6 +51,8 @@ public class fasongjubao : MonoBehaviour {
 		if (www.error != null)
 		{
 			Debug.Log("fail to request..." + www.error);
+			gameObject.GetComponent<Collider>().enabled = true;
+			ishit = 0;
 		}
 		else
 		{
