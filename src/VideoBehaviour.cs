@@ -77,8 +77,8 @@ public class VideoBehaviour : MonoBehaviour, FinderInterface
 
             // Compares the video aspect ratio with the quad's. For example, a 1920x1080 video on a
             // square quad gives 1.78, so the else branch sets _ScaleY to 0.5625.
-            var videoWidthHeightRatio = ((float)texWidth) / ((float)texHeight) / (ggwidth / ggheight);
-            var videoHeightWidthRatio = ((float)texHeight) / ((float)texWidth) / (ggheight / ggwidth); ;
+            var videoWidthHeightRatio = (float)texWidth / texHeight / (ggwidth / ggheight);
+            var videoHeightWidthRatio = (float)texHeight / texWidth / (ggheight / ggwidth);
             if (videoWidthHeightRatio < 1.0)
             {
                 gameObject.GetComponent<Renderer>().material.SetFloat("_ScaleX", videoWidthHeightRatio);
@@ -93,28 +93,28 @@ public class VideoBehaviour : MonoBehaviour, FinderInterface
         else if (scaleMode == ScaleMode.FIT_WIDTH)
         {
             gameObject.GetComponent<Renderer>().material.SetInt("_FillMode", 2);
-            var videoHeightWidthRatio = ((float)texHeight) / ((float)texWidth) / (ggheight / ggwidth);
+            var videoHeightWidthRatio = (float)texHeight / texWidth / (ggheight / ggwidth);
             gameObject.GetComponent<Renderer>().material.SetFloat("_ScaleX", 1);
             gameObject.GetComponent<Renderer>().material.SetFloat("_ScaleY", videoHeightWidthRatio);
         }
         else if (scaleMode == ScaleMode.FIT_HEIGHT)
         {
             gameObject.GetComponent<Renderer>().material.SetInt("_FillMode", 3);
-            var videoWidthHeightRatio = ((float)texWidth) / ((float)texHeight) / (ggwidth / ggheight);
+            var videoWidthHeightRatio = (float)texWidth / texHeight / (ggwidth / ggheight);
             gameObject.GetComponent<Renderer>().material.SetFloat("_ScaleX", videoWidthHeightRatio);
             gameObject.GetComponent<Renderer>().material.SetFloat("_ScaleY", 1);
         }
         else if (scaleMode == ScaleMode.ROTATE_90)
         {
             gameObject.GetComponent<Renderer>().material.SetInt("_FillMode", 4);
-            var ratio = ((float)texWidth) / ((float)texHeight);
+            var ratio = (float)texWidth / texHeight;
             gameObject.GetComponent<Renderer>().material.SetFloat("_ScaleX", ratio);
             gameObject.GetComponent<Renderer>().material.SetFloat("_ScaleY", ratio);
         }
         else if (scaleMode == ScaleMode.ROTATE_F90)
         {
             gameObject.GetComponent<Renderer>().material.SetInt("_FillMode", 5);
-            var ratio = ((float)texWidth) / ((float)texHeight);
+            var ratio = (float)texWidth / texHeight;
             gameObject.GetComponent<Renderer>().material.SetFloat("_ScaleX", ratio);
             gameObject.GetComponent<Renderer>().material.SetFloat("_ScaleY", ratio);
         }
@@ -126,7 +126,7 @@ public class VideoBehaviour : MonoBehaviour, FinderInterface
     {
         // Outside play mode no native player is created, which keeps the editor from calling into
         // Android.
-        if (!(Application.isPlaying))
+        if (!Application.isPlaying)
         {
             return;
         }
@@ -176,7 +176,7 @@ public class VideoBehaviour : MonoBehaviour, FinderInterface
         mVideoTexture.filterMode = FilterMode.Bilinear;
         mVideoTexture.wrapMode = TextureWrapMode.Clamp;
         // Once this is set, it marks the player as initialised for OnRenderObject.
-        nativeTextureID = (mVideoTexture.GetNativeTexturePtr()).ToInt32();
+        nativeTextureID = mVideoTexture.GetNativeTexturePtr().ToInt32();
 
         GetComponent<Renderer>().material.mainTexture = mVideoTexture;
     }
@@ -270,7 +270,7 @@ public class VideoBehaviour : MonoBehaviour, FinderInterface
 
     void OnDestroy()
     {
-        if (!(Application.isPlaying))
+        if (!Application.isPlaying)
         {
             return;
         }
