@@ -58,15 +58,15 @@ public class ShapeUI : MonoBehaviour {
         // Status 0 shows red and 1 shows blue; any other value shows green.
         if (state == 0)
         {
-            imag.color = new Color(1, 0, 0, 1);
+            imag.color = Color.red;
         }
         else if (state == 1)
         {
-            imag.color = new Color(0, 0, 1, 1);
+            imag.color = Color.blue;
         }
         else
         {
-            imag.color = new Color(0, 1, 0, 1);
+            imag.color = Color.green;
         }
     }
 
