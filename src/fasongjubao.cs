@@ -38,13 +38,13 @@ public class fasongjubao : MonoBehaviour {
 			
 			
 			www = new WWW(url, form);
-			StartCoroutine(WaitForRequestUserNameLogin(www));
+			StartCoroutine(WaitForRequest(www));
 		}
 		
 	}
 	
 	
-	IEnumerator WaitForRequestUserNameLogin(WWW www)
+	IEnumerator WaitForRequest(WWW www)
 	{
 		yield return www;
 		

@@ -39,11 +39,11 @@ public class sumbitma : MonoBehaviour {
 			form = new WWWForm();
 			form.AddField("keycode",mavalue.GetComponent<UIInput>().value);
 			www = new WWW(url, form);
-			StartCoroutine(WaitForRequestUserNameLogin(www));
+			StartCoroutine(WaitForRequest(www));
 
 		}
 	}
-	IEnumerator WaitForRequestUserNameLogin(WWW www)
+	IEnumerator WaitForRequest(WWW www)
 	{
 		yield return www;
 		

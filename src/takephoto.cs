@@ -51,10 +51,10 @@ public class takephoto : MonoBehaviour {
 		CloudUI.ismonster = true;
 		snapShot.CaptureAndSaveToAlbum();
 		music.Play();
-		StartCoroutine(Func());
+		StartCoroutine(RestoreButtons());
 
 	}
-	IEnumerator Func()
+	IEnumerator RestoreButtons()
 	{
 		yield return new WaitForSeconds(1);
 		GetComponent<UISprite>().enabled = true;
